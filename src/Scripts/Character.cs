@@ -447,6 +447,8 @@ public class Character : MonoBehaviour
             firing();
 
             movement();
+
+            changegun();
         }
         pause();
 
@@ -979,6 +981,7 @@ public class Character : MonoBehaviour
     public void winning()
     {
         expup(150*sceneLevel);
+        enemyKilled--; //the win bonus is no kill
         coinup(30*sceneLevel);
         state = "death";
 
