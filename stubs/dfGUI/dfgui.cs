@@ -67,21 +67,20 @@ public class dfGUIManager : MonoBehaviour
 public class dfPropertyBinding : MonoBehaviour
 {
 	Component source, target;
-	string sourceMember, targetMember;
+	MemberInfo from, to;
 
 	public static dfPropertyBinding Bind(Component sourceComponent, string sourceProperty, Component targetComponent, string targetProperty)
 	{
 		dfPropertyBinding b = targetComponent.gameObject.AddComponent<dfPropertyBinding>();
 		b.source = sourceComponent;
-		b.sourceMember = sourceProperty;
+		b.from = sourceComponent.GetType().GetMember(sourceProperty)[0];
 		b.target = targetComponent;
-		b.targetMember = targetProperty;
+		b.to = targetComponent.GetType().GetMember(targetProperty)[0];
 		return b;
 	}
 
 	void LateUpdate()
 	{
-		MemberInfo from = source.GetType().GetMember(sourceMember)[0], to = target.GetType().GetMember(targetMember)[0];
 		object value = from is FieldInfo ? ((FieldInfo)from).GetValue(source) : ((PropertyInfo)from).GetValue(source);
 		if (to is FieldInfo)
 			((FieldInfo)to).SetValue(target, value);
