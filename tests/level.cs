@@ -211,7 +211,13 @@ public class level {
 	for(int i = 0; i < 15; i++)
 	{
 		seen += play.run("wait 1", "screen");
+		//Time runs out in the win sequence: the level is still won
+		if(!c.spawner.menubutton.IsEnabled)
+		{
+			c.spawner.timeLeft = 1;
+		}
 	}
+	Assert.DoesNotContain("GAME OVER", seen);
 	Assert.Contains("label UI/Wave: GREAT JOB!", seen);
 	Assert.Contains("win", seen);
 	Assert.Contains("sprite UI/Win", seen);

@@ -96,6 +96,16 @@ public class menu {
 	//The second gun takes the first's gun: the first moves on
 	play.run("click Guns/6");
 	Assert.Equal(new[] { 3, 6 }, new[] { PlayerPrefs.GetInt("firstGun"), PlayerPrefs.GetInt("secondGun") });
+	//Only the rifle locked: the second gun moves on to the sniper
+	play.start(() => play.save(14, 20));
+	play.run("click Guns/2");
+	Assert.Equal(new[] { 2, 7 }, new[] { PlayerPrefs.GetInt("firstGun"), PlayerPrefs.GetInt("secondGun") });
+	//A new player's pistol in either row: the other gun moves off the pistol
+	play.start();
+	play.run("click Guns/5");
+	Assert.Equal(new[] { 2, 5 }, new[] { PlayerPrefs.GetInt("firstGun"), PlayerPrefs.GetInt("secondGun") });
+	play.run("click Guns/1");
+	Assert.Equal(new[] { 1, 6 }, new[] { PlayerPrefs.GetInt("firstGun"), PlayerPrefs.GetInt("secondGun") });
 	}
 	
 	[Fact]

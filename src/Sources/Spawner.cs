@@ -196,6 +196,8 @@ public class Spawner : MonoBehaviour {
 	{
 	yield return new WaitForFixedUpdate();
 	}
+	//Stop the level timer, the level is won
+	CancelInvoke("timecount");
 	//Hide the pause button
 	menubutton.Disable();
 	//Hide the pause menu

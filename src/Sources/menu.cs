@@ -124,7 +124,7 @@ public class Menu : MonoBehaviour {
 		//Hide the rifle gun button
 		riflebuttons[0].Hide();
 		riflelocked.Show();
-		opened = 2;
+		opened ++;
 	}
 	if(level < shotgunlevel) //See if the shotgun is unlocked 
 	{
@@ -220,7 +220,7 @@ public class Menu : MonoBehaviour {
 		if(secondGun == (ii + 4))
 		{
 			//Make sure we are not out of bounds
-			if(secondGun < (8 - opened))
+			if(secondGun < (8 - opened) || secondGun == 5)
 			{
 				secondGun ++;
 			}
@@ -239,7 +239,7 @@ public class Menu : MonoBehaviour {
 		if(firstGun == (ii - 4))
 		{
 			//Make sure we are not out of bounds
-			if(firstGun < (4 - opened))
+			if(firstGun < (4 - opened) || firstGun == 1)
 			{
 				firstGun ++;
 			}

@@ -114,6 +114,7 @@ namespace UnityEngine
 		}
 		public void Invoke(string methodName, float time) { Player.invokes.Add(new Player.Invocation(this, methodName, time, 0)); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Player.invokes.Add(new Player.Invocation(this, methodName, time, repeatRate)); }
+		public void CancelInvoke(string methodName) { Player.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 		// runs the named method as a coroutine, with its argument if it takes one
 		public void StartCoroutine(string methodName, object value = null) { Player.Call(this, methodName, value); }
 	}
