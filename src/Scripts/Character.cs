@@ -729,7 +729,7 @@ public class Character : MonoBehaviour
 
 
 
-                Instantiate((Object)shot, GunProperties[selectedGun].shotPoint.position, transform.rotation * Quaternion.Euler(new Vector3(0, Random.Range(-GunProperties[selectedGun].accuracy * boostaccuracy, GunProperties[selectedGun].accuracy * boostaccuracy), 0)));
+                Instantiate(shot, GunProperties[selectedGun].shotPoint.position, transform.rotation * Quaternion.Euler(new Vector3(0, Random.Range(-GunProperties[selectedGun].accuracy * boostaccuracy, GunProperties[selectedGun].accuracy * boostaccuracy), 0)));
             }
 
             audio.PlayOneShot(GunProperties[selectedGun].shootSound);
