@@ -195,14 +195,14 @@ public class Character : MonoBehaviour
     {
 
 
-        Vector3 ttt = movebut.RelativePosition + new Vector3(movebut.Width / 2.0f, movebut.Height / 2.0f, 0);
+        Vector3 buttoncenter = movebut.RelativePosition + new Vector3(movebut.Width / 2.0f, movebut.Height / 2.0f, 0);
 
         if (Screen.width == 2048)
         {
-            ttt = ttt * 2.0f;
+            buttoncenter = buttoncenter * 2.0f;
         }
 
-        centerpos = new Vector2(ttt.x, Screen.height - ttt.y);
+        centerpos = new Vector2(buttoncenter.x, Screen.height - buttoncenter.y);
 
 
 
