@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 
-	//The level's jobs (scenes 1 to 4)
+	//Playing a level (scenes 1 to 4)
 public class level {
 
 	static Vector3 far = new Vector3(60, 0, 0);

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 
-	//The menu's jobs (scene 0)
+	//Playing the menu (scene 0)
 public class menu {
 
 	[Fact]

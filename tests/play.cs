@@ -42,7 +42,7 @@ public static class play {
 	{
 		Player.Command(c);
 	}
-	//A script's error breaks the job
+	//A script's error fails the test
 	Assert.DoesNotContain("error in", w.ToString());
 	return w.ToString();
 	}

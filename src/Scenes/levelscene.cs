@@ -34,8 +34,8 @@ public static class levelscene {
 	ParticleSystem flash = muzzle.AddComponent<ParticleSystem>();
 	float[] speeds = { 30, 25, 60, 35 };
 	int[] shots = { 1, 5, 1, 1 };
-	c.GunProperties = new Character.TileData[4];
-	for(int i = 0; i < 4; i++)
+	c.GunProperties = new Character.TileData[menuscene.gunNames.Length];
+	for(int i = 0; i < c.GunProperties.Length; i++)
 	{
 		string gun = menuscene.gunNames[i];
 		Transform piece = scene.shown(gun, p.transform, 0.3f, 0.5f).transform;
@@ -98,7 +98,7 @@ public static class levelscene {
 	c.blooddead = scene.ctl<dfSprite>("Dead", ui, false);
 	c.losttext = scene.label("Game over", ui, "GAME OVER", false);
 	s.starplaces = new dfSprite[25];
-	for(int i = 0; i < 25; i++)
+	for(int i = 0; i < s.starplaces.Length; i++)
 	{
 		s.starplaces[i] = scene.ctl<dfSprite>("Marker", ui, false);
 		s.starplaces[i].Size = new Vector2(40, 40);

@@ -58,20 +58,20 @@ public static class menuscene {
 	menu.levelNames = new[] { "Farm", "Forest", "Desert", "City" };
 	menu.levelTypes = new[] { "Shotgun power x2", "Shotgun and Rifle power x1.5", "Sniper and Rifle power x1.5", "Sniper power x2" };
 	Transform levels = scene.ctl<dfSprite>("Levels", ui).transform;
-	menu.Levels = new Menu.TileData3[4];
-	for(int j = 0; j < 4; j++)
+	menu.Levels = new Menu.TileData3[menu.levelNames.Length];
+	for(int j = 0; j < menu.Levels.Length; j++)
 	{
 		menu.Levels[j] = new Menu.TileData3 { levelReq = 1, leveldesc = scene.label("Level" + (j + 1), levels),
 			playBut = scene.button("" + (j + 1), levels, menu.selectLevel, click) };
 	}
 	
 	//Upgrade shop: a panel for each gun, a row for each property
-	menu.Guns = new Menu.TileData[4];
-	for(int i = 0; i < 4; i++)
+	menu.Guns = new Menu.TileData[gunNames.Length];
+	for(int i = 0; i < menu.Guns.Length; i++)
 	{
 		Transform panel = scene.ctl<dfSprite>(gunNames[i], ui).transform;
-		menu.Guns[i] = new Menu.TileData { gunName = gunNames[i], GunProperties = new Menu.TileData.TileData2[6] };
-		for(int j = 0; j < 6; j++)
+		menu.Guns[i] = new Menu.TileData { gunName = gunNames[i], GunProperties = new Menu.TileData.TileData2[properties.Length] };
+		for(int j = 0; j < properties.Length; j++)
 		{
 			menu.Guns[i].GunProperties[j] = new Menu.TileData.TileData2 { propertyName = properties[j], price = prices[i],
 				time = starts[i][j], decrease = steps[i][j], amount = scene.ctl<dfSprite>(properties[j], panel),
